@@ -236,24 +236,22 @@ public class BottomShopLogic : MonoBehaviour {
 		// makes the grant one-time.
 		if(currentLevel == 8 && PlayerPrefs.GetInt ("bomb_tool", 1)==1)
 		{
-			// SetInt writes 1 rather than adding, so an owned count above 1 is replaced by 1 at
-			// that level.
-			PlayerPrefs.SetInt (CoinDbo.KEY_TOOL_BOMB, 1);
+			PlayerPrefs.SetInt (CoinDbo.KEY_TOOL_BOMB, dbo.GetToolNumByName (CoinDbo.KEY_TOOL_BOMB) + 1);
 			PlayerPrefs.SetInt ("bomb_tool", 0);
 		}
 		if(currentLevel == 12 && PlayerPrefs.GetInt ("cross_tool", 1)==1)
 		{
-			PlayerPrefs.SetInt (CoinDbo.KEY_TOOL_THUNDER, 1); 
+			PlayerPrefs.SetInt (CoinDbo.KEY_TOOL_THUNDER, dbo.GetToolNumByName (CoinDbo.KEY_TOOL_THUNDER) + 1); 
 			PlayerPrefs.SetInt ("cross_tool", 0);
 		}
 		if(currentLevel == 14 && PlayerPrefs.GetInt ("color_tool", 1)==1)
 		{		
-			PlayerPrefs.SetInt (CoinDbo.KEY_TOOL_BALLOON, 1)	;
+			PlayerPrefs.SetInt (CoinDbo.KEY_TOOL_BALLOON, dbo.GetToolNumByName (CoinDbo.KEY_TOOL_BALLOON) + 1)	;
 			PlayerPrefs.SetInt ("color_tool", 0);
 		}
 		if(currentLevel == 16 && PlayerPrefs.GetInt ("push_tool", 1)==1)
 		{			
-			PlayerPrefs.SetInt (CoinDbo.KEY_TOOL_BULLDOZER, 1);
+			PlayerPrefs.SetInt (CoinDbo.KEY_TOOL_BULLDOZER, dbo.GetToolNumByName (CoinDbo.KEY_TOOL_BULLDOZER) + 1);
 			PlayerPrefs.SetInt ("push_tool", 0);
 		}
 	}

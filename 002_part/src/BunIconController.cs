@@ -43,9 +43,8 @@ public class BunIconController : MonoBehaviour {
 				}				
 			}
 			
-			// Blinking starts only on a change to exactly 1 and stops only on a change to 0, so
-			// going from 1 to 2 keeps it blinking.
-			if(numberCount!= 0 && value == 0) {//on to off
+			// Blinking starts on a change to exactly 1 and stops when the count leaves 1.
+			if(numberCount == 1 && value != 1) {//on to off
 				this.StopBlinkFrame();
 			} else if(numberCount != 1 && value == 1) {//off to on
 				this.StartBlinkFrame();
@@ -96,6 +95,7 @@ public class BunIconController : MonoBehaviour {
 	}
 	
 	private void SetSpriteColor(Color newColor) {
+		this.gameObject.transform.Find("SlicedSpritePanel").GetComponent<UISlicedSprite>().color = newColor;
 	}
 	
 	public void SetBunType(int t) {

@@ -76,9 +76,8 @@ public class BunLabelBarController : MonoBehaviour {
 		UILabel targetLabel = clone.GetComponent<UILabel>();
 		if(isDoubled)
 		{
-			// A doubled score shows half the value with X2; 40 points show as +20X2, added to
-			// whatever text the label already holds.
-			targetLabel.text = targetLabel.text +"+"+ (score/2).ToString()+"X2";
+			// A doubled score shows half the value with X2; 40 points show as +20X2.
+			targetLabel.text = "+"+ (score/2).ToString()+"X2";
 		}else{
 			targetLabel.text = "+" + score;
 		}
