@@ -10,7 +10,7 @@ public static class Program
 	{
 		LoadingController.gameStatus.currentLevel = (args.Length > 0 ? int.Parse(args[0]) : 1) - 1;
 		GameScreen.Build();
-		Run(4f);
+		Run(6f);
 		Print();
 		GameObject next = GameObject.Find("Button-StageClear_Next");
 		if (next != null)
@@ -44,7 +44,7 @@ public static class Program
 		}
 		Console.WriteLine("Dialogs open: " + (open.Count == 0 ? "none" : string.Join(", ", open)));
 		Console.WriteLine("Score " + GameObject.Find("Score").GetComponent<UILabel>().text + ", stars " + LoadingController.gameStatus.stars
-			+ ", lit " + level.firstStar.alpha + " " + level.secondStar.alpha + " " + level.thirdStar.alpha
+			+ (level.panelStageClear.activeSelf ? ", lit " + level.firstStar.alpha + " " + level.secondStar.alpha + " " + level.thirdStar.alpha : "")
 			+ ", high score on win '" + level.GameWinHighScore.text + "', total '" + PlayerPrefs.GetString(Const.KEY_TOTAL_SCORE, "0") + "'");
 		List<string> slots = new List<string>();
 		for (int i = 1; i <= 4; i++)

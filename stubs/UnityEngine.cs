@@ -257,7 +257,6 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public override string ToString() { return "RGBA(" + r.ToString("f3") + ", " + g.ToString("f3") + ", " + b.ToString("f3") + ", " + a.ToString("f3") + ")"; }
 	}
 
 	public class Camera : Behaviour

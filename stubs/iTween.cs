@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	public enum EaseType { linear }
 
@@ -75,13 +75,13 @@ public class iTween : MonoBehaviour
 		}
 		float time = Get("time", 1f);
 		float t = Math.Min(elapsed / time, 1f);
-		bool looping = args.ContainsKey("looptype") && (LoopType)args["looptype"] != LoopType.none;
+		bool looping = args.ContainsKey("looptype") && (LoopType)args["looptype"] == LoopType.pingPong;
 		if ((string)args["type"] == "value")
 		{
 			if (looping)
 			{
 				float cycle = elapsed / time % 2f;
-				t = (LoopType)args["looptype"] == LoopType.pingPong && cycle > 1f ? 2f - cycle : cycle % 1f;
+				t = cycle > 1f ? 2f - cycle : cycle;
 			}
 			Color from = (Color)args["from"];
 			Color to = (Color)args["to"];

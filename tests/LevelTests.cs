@@ -76,14 +76,13 @@ public class LevelTests : GameTest
 	{
 		GameLevelController level = new GameObject("GameLevel").AddComponent<GameLevelController>();
 		LoadingController.gameTarget.Total = 20;
-		int[] stars = new int[11];
-		foreach (int rest in new[] { 0, 3, 4, 9, 10 })
+		int[] stars = System.Array.ConvertAll(new[] { 0, 3, 4, 9, 10 }, rest =>
 		{
 			LoadingController.gameTarget.Rest = rest;
 			level.SetGameStars();
-			stars[rest] = LoadingController.gameStatus.stars;
-		}
-		Assert.Equal(new[] { 1, 1, 2, 2, 3 }, new[] { stars[0], stars[3], stars[4], stars[9], stars[10] });
+			return LoadingController.gameStatus.stars;
+		});
+		Assert.Equal(new[] { 1, 1, 2, 2, 3 }, stars);
 	}
 
 	[Fact]
