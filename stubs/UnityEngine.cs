@@ -46,7 +46,7 @@ namespace UnityEngine
 		{
 			GameObject source = (GameObject)original;
 			GameObject copy = new GameObject(source.name + "(Clone)");
-			copy.SetActive(source.activeSelf);
+			copy.SetActive(false);
 			foreach (Component c in source.components)
 			{
 				if (c is Transform)
@@ -63,6 +63,8 @@ namespace UnityEngine
 			{
 				((GameObject)Instantiate(child.gameObject)).transform.parent = copy.transform;
 			}
+			// Set last, so that an active clone's components are awoken at once, as Unity does.
+			copy.SetActive(source.activeSelf);
 			return copy;
 		}
 	}
