@@ -114,6 +114,26 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void AfterABuyTheNextLevelOffersExtraMovesAgainAndShowsTheDialog()
+	{
+		new CoinDbo().AddCoin(200);
+		StartLevel(1, 1);
+		LoadingController.gameTarget.Rest = 0;
+		Host.RunFrame(1f / 60f);
+		Level.gameObject.SendMessage("OnBuyStep");
+		LoadingController.gameTarget.List[0].Rest = 5;
+		Host.RunFrame(1f / 60f);
+		GameObject.Find("Button-StageClear_Next").SendMessage("OnClick");
+		LoadingController.gameTarget.List[0].Rest = 0;
+		Run(3.5f);
+
+		LoadingController.gameTarget.Rest = 0;
+		Host.RunFrame(1f / 60f);
+		Assert.Equal(PlayStatus.Buying, LoadingController.gameStatus.playStatus);
+		Assert.Equal(1f, Level.panelStepTip.GetComponent<Animation>()["ShowDialogs"].speed);
+	}
+
+	[Fact]
 	public void ExtraMovesAreRefusedWithTooFewCoins()
 	{
 		new CoinDbo().AddCoin(99);

@@ -70,7 +70,7 @@ public class BunLabelBarController : MonoBehaviour {
 		
 		clone.transform.parent = this.gameObject.transform;		
 		clone.transform.localPosition = new Vector3(vScalePos.x+89, vScalePos.y+46,this.gameObject.transform.position.z);
-		clone.transform.localRotation = new Quaternion(0,0,0,0);		
+		clone.transform.localRotation = Quaternion.identity;		
 		clone.gameObject.transform.localScale = new Vector3(25f, 25f, 1f);
 		
 		UILabel targetLabel = clone.GetComponent<UILabel>();
@@ -123,7 +123,7 @@ public class BunLabelBarController : MonoBehaviour {
 		
 		clone.transform.parent = this.gameObject.transform;		
 		clone.transform.localPosition = new Vector3(vScalePos.x+89, vScalePos.y+46,this.gameObject.transform.position.z);
-		clone.transform.localRotation = new Quaternion(0,0,0,0);		
+		clone.transform.localRotation = Quaternion.identity;		
 		clone.transform.localScale = new Vector3(50f, 50f, 1f);
 
 		clone.GetComponent<PetFlyingLogic>().MoveToPosition(petTarget.transform.position, new Vector3(myAnchor.uiCamera.transform.position.x, myAnchor.uiCamera.transform.position.y, this.gameObject.transform.position.z));

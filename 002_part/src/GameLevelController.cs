@@ -538,6 +538,8 @@ public class GameLevelController : MonoBehaviour
 
                 panelStepTip.gameObject.SetActive(true);
 
+                // A purchase left the speed negative; the show plays forward.
+                ani2["ShowDialogs"].speed = 1f;
                 ani2.Play("ShowDialogs");
                 _isDark = true;
 
@@ -559,8 +561,7 @@ public class GameLevelController : MonoBehaviour
         if (dbo.ConsumeCoin(100))
         {
             Animation ani2 = panelStepTip.GetComponent<Animation>();
-            // Negating the speed plays the same show animation backwards to hide the dialog. A
-            // second purchase flips it forward again.
+            // Negating the speed plays the same show animation backwards to hide the dialog.
             ani2["ShowDialogs"].speed = ani2["ShowDialogs"].speed * -1;
             ani2.Play();
 
@@ -639,7 +640,7 @@ public class GameLevelController : MonoBehaviour
 
 	public void OnGameOverShowed()
 	{
-		LoadingController.gameStatus.playStatus = PlayStatus.Die;
+		LoadingController.gameStatus.playStatus = PlayStatus.Failed;
 		iTween.Stop();
 	}
 
@@ -751,6 +752,7 @@ public class GameLevelController : MonoBehaviour
         LoadingController.runingBunCount = 0;
         LoadingController.curRowIndex = 0;
         gameOver = true;
+        isBuyStep = false;
         // Boards taller than the screen start shifted so the bottom rows show, then scroll up over
         // 3 seconds. Status stays Moving meanwhile, so Update does no win or loss checks.
         if (gsItem.rows > Const.SCREEN_ROWS_COUNT)
