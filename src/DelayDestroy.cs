@@ -7,10 +7,6 @@ using UnityEngine;
 [Serializable]
 public class DelayDestroy : MonoBehaviour
 {
-    public DelayDestroy()
-    {
-    }
-
     public virtual void Start()
     {
     }

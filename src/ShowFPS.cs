@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -33,9 +32,9 @@ public class ShowFPS : MonoBehaviour
         accum += Time.timeScale / Time.deltaTime;
         ++frames;
         // Fires once the interval has run out, so refreshes happen about every half second.
-        if (!(timeLeft > 0))
+        if (timeLeft <= 0)
         {
-            gameObject.guiText.text = RuntimeServices.op_Addition("FPS ", (accum / frames).ToString("f2"));
+            gameObject.guiText.text = "FPS " + (accum / frames).ToString("f2");
             timeLeft = updateFpsInterval;
             accum = 0f;
             frames = 0;
