@@ -15,14 +15,14 @@ public class BottonShowTeach : MonoBehaviour {
 	/// Each per-tool PlayerPrefs value equals 5 once its tutorial is done; any other value,
 	/// including the default 0, means still pending.
 	/// </summary>
-	private int Itm_sigle1 ;
-	private int Itm_sigle2 ;
-	private int Itm_sigle3 ;
-	private int Itm_sigle4 ;
+	private int itemTipState1 ;
+	private int itemTipState2 ;
+	private int itemTipState3 ;
+	private int itemTipState4 ;
 	/// <summary>
 	/// Set outside this class; no tutorial is shown until it turns true.
 	/// </summary>
-	public static  bool isAniminaOver ;
+	public static  bool isAnimationOver ;
 	public GameObject BlackCollider_OBj;
 	public UISprite Black_Obj;		
 	public GameObject Tips_Obj;
@@ -42,7 +42,7 @@ public class BottonShowTeach : MonoBehaviour {
 	public GameObject Colliders4;
 	void Awake()
 	{
-		isAniminaOver = false;
+		isAnimationOver = false;
 		Black_Obj = GameObject.Find("Spritehei").GetComponent<UISprite>();
 		isPast = false;
 	}
@@ -58,12 +58,12 @@ public class BottonShowTeach : MonoBehaviour {
 	int tipCount4 = 0;
 	void Update () {
 	
-		Itm_sigle1 = PlayerPrefs.GetInt("s1",0);
-		Itm_sigle2 = PlayerPrefs.GetInt("s2",0);
-		Itm_sigle3 = PlayerPrefs.GetInt("s3",0);
-		Itm_sigle4 = PlayerPrefs.GetInt("s4",0);
+		itemTipState1 = PlayerPrefs.GetInt("s1",0);
+		itemTipState2 = PlayerPrefs.GetInt("s2",0);
+		itemTipState3 = PlayerPrefs.GetInt("s3",0);
+		itemTipState4 = PlayerPrefs.GetInt("s4",0);
 		// Checked in order 1 to 4 with else-if, so at most one tutorial shows in a frame.
-		if(isItm1  &&  Itm_sigle1 != 5 && isAniminaOver){
+		if(isItm1  &&  itemTipState1 != 5 && isAnimationOver){
 			Black_Obj.spriteName = "4";				
 			Tips_Obj.transform.FindChild("Sprite (tips)").GetComponent<UISprite>().spriteName = "Move_it_to_get_a_line_blast";
 			Tips_Obj.gameObject.SetActive(true);
@@ -87,12 +87,12 @@ public class BottonShowTeach : MonoBehaviour {
 			{
 				// Storing 5 makes the condition above false from the next frame on, so this
 				// tutorial never returns.
-				Itm_sigle1 = 5;
-				PlayerPrefs.SetInt("s1",Itm_sigle1);
+				itemTipState1 = 5;
+				PlayerPrefs.SetInt("s1",itemTipState1);
 				
 				isPast = false;
 			}
-		}else if(isItm2 &&  Itm_sigle2 != 5 && isAniminaOver){
+		}else if(isItm2 &&  itemTipState2 != 5 && isAnimationOver){
 			Colliders2.gameObject.SetActive(true);
 			Colliders3.gameObject.SetActive(false);
 			Colliders4.gameObject.SetActive(false);
@@ -115,11 +115,11 @@ public class BottonShowTeach : MonoBehaviour {
 			HandMoveObj4.gameObject.SetActive(false);
 			if(isPast)
 			{
-				Itm_sigle2 = 5;
-				PlayerPrefs.SetInt("s2",Itm_sigle2);
+				itemTipState2 = 5;
+				PlayerPrefs.SetInt("s2",itemTipState2);
 				isPast = false;
 			}
-		}else if(isItm3 &&  Itm_sigle3 != 5 && isAniminaOver){
+		}else if(isItm3 &&  itemTipState3 != 5 && isAnimationOver){
 			Colliders2.gameObject.SetActive(false);
 			Colliders3.gameObject.SetActive(true);
 			Colliders4.gameObject.SetActive(false);
@@ -142,11 +142,11 @@ public class BottonShowTeach : MonoBehaviour {
 			HandMoveObj4.gameObject.SetActive(false);
 			if(isPast)
 			{
-				Itm_sigle3 = 5;
-				PlayerPrefs.SetInt("s3",Itm_sigle3);
+				itemTipState3 = 5;
+				PlayerPrefs.SetInt("s3",itemTipState3);
 				isPast = false;
 			}
-		}else if(isItm4 && Itm_sigle4 != 5&& isAniminaOver){
+		}else if(isItm4 && itemTipState4 != 5&& isAnimationOver){
 			Colliders2.gameObject.SetActive(false);
 			Colliders3.gameObject.SetActive(false);
 			Colliders4.gameObject.SetActive(true);
@@ -169,8 +169,8 @@ public class BottonShowTeach : MonoBehaviour {
 			HandMoveObj4.gameObject.SetActive(true);
 			if(isPast)
 			{
-				Itm_sigle4 = 5;
-				PlayerPrefs.SetInt("s4",Itm_sigle4);
+				itemTipState4 = 5;
+				PlayerPrefs.SetInt("s4",itemTipState4);
 				isPast = false;
 			}
 		}else{

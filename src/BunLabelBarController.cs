@@ -88,14 +88,14 @@ public class BunLabelBarController : MonoBehaviour {
 		iTween.Stop(clone.gameObject);
 
 		float punchDuration = 0.5f;
-		float alphaDuraion = 0.6f;
+		float alphaDuration = 0.6f;
 
 		iTweenExtensions.PunchScale(clone, new Vector3(32f, 32f, 1f), punchDuration, 0.0f);
-		clone.GetComponent<NGUIFadeTween>().FadeToTween(0.0f, alphaDuraion, punchDuration);
+		clone.GetComponent<NGUIFadeTween>().FadeToTween(0.0f, alphaDuration, punchDuration);
 		
 		// Kept until the punch, then the fade, plus 0.2 seconds have passed: 0.5 + 0.6 + 0.2 = 1.3
 		// seconds.
-		StartCoroutine(DestroyLabel(clone.gameObject, punchDuration + alphaDuraion+ 0.2f));
+		StartCoroutine(DestroyLabel(clone.gameObject, punchDuration + alphaDuration+ 0.2f));
 	}
 	
 	private IEnumerator DestroyLabel(GameObject go, float delay) {

@@ -96,7 +96,7 @@ public class BunTableController : MonoBehaviour {
 			yield return null;
 		} while(Time.time < animationOverTime);
 		if(LoadingController.gameStatus.playStatus == PlayStatus.Play) {
-			BottonShowTeach.isAniminaOver = true;
+			BottonShowTeach.isAnimationOver = true;
 		}
 	}
 }

@@ -20,16 +20,16 @@ public class DialogStageClearController : MonoBehaviour {
 
 	// The dialog opens with its stars dark.
 	public void OnDialogAnimationStop() {
-		GameLevelController.isFirstStart = false;
-		GameLevelController.isSecondStart = false;
-		GameLevelController.isThriedStart = false;
+		GameLevelController.isFirstStar = false;
+		GameLevelController.isSecondStar = false;
+		GameLevelController.isThirdStar = false;
 		Update();
 	}
 
 	void Update() {
 		GameLevelController level = GameLevelController.Instance;
-		level.firstStar.alpha = GameLevelController.isFirstStart ? 1f : 0f;
-		level.secondStar.alpha = GameLevelController.isSecondStart ? 1f : 0f;
-		level.thirdStar.alpha = GameLevelController.isThriedStart ? 1f : 0f;
+		level.firstStar.alpha = GameLevelController.isFirstStar ? 1f : 0f;
+		level.secondStar.alpha = GameLevelController.isSecondStar ? 1f : 0f;
+		level.thirdStar.alpha = GameLevelController.isThirdStar ? 1f : 0f;
 	}
 }

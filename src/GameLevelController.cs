@@ -27,7 +27,7 @@ public class GameLevelController : MonoBehaviour
 	public UIFilledSprite _filledsprite3;
     private float _colourtint;
     private float _colourtint2;
-    private float _colourint3;
+    private float _colourtint3;
 
     public int normalBoardBottomPos;
     public Camera gameCamera2D;
@@ -47,9 +47,9 @@ public class GameLevelController : MonoBehaviour
 	public UIWidget secondStar;
 	public UIWidget thirdStar;
 	
-	public static bool isFirstStart;
-	public static bool isSecondStart;
-	public static bool isThriedStart;
+	public static bool isFirstStar;
+	public static bool isSecondStar;
+	public static bool isThirdStar;
 
     private CoinDbo dbo = new CoinDbo();
 
@@ -108,8 +108,8 @@ public class GameLevelController : MonoBehaviour
     // Use this for initialization
 	void Start ()
     {
-      GameObject find = GameObject.Find("TestNumberC");
-	  UILabel	lale =null;
+      GameObject goInfoLabel = GameObject.Find("TestNumberC");
+	  UILabel	infoLabel =null;
 		
 		
 		bombText=bottomShop.transform.FindChild("Price1").GetComponent<UILabel>();
@@ -120,9 +120,9 @@ public class GameLevelController : MonoBehaviour
      
 	  // The shade starts hidden. Update fades it in only once a win or loss enables it.
 	  shadeBackGround.enabled = false;
-      if (null != find)
+      if (null != goInfoLabel)
       {
-          lale = find.GetComponent<UILabel>();
+          infoLabel = goInfoLabel.GetComponent<UILabel>();
       }
 
         // Defaults used for aspect ratios with no case of their own: 60 degrees field of view and
@@ -135,18 +135,18 @@ public class GameLevelController : MonoBehaviour
         {
         case ScreenAspectRatio.AR_16_10_1920x1200:
             string info1="Android 16:10 W="+Screen.width+" H="+Screen.height;
-            if (null != lale)
+            if (null != infoLabel)
             {
-               lale.text = info1;
+               infoLabel.text = info1;
             }
             fieldOfView=63.25f;
             zAdd=-30.6f;
             break;
         case ScreenAspectRatio.AR_16_9_1024x600:
                 string info2="Android 1024x600 W="+Screen.width+" H="+Screen.height;
-                if (null != lale)
+                if (null != infoLabel)
                 {
-                   lale.text = info2;
+                   infoLabel.text = info2;
                 }
                 fieldOfView=66.5f;
                 zAdd=-62f;
@@ -157,39 +157,39 @@ public class GameLevelController : MonoBehaviour
 		break;
         case ScreenAspectRatio.AR_16_9_854x480_960x540_1280x720_1920x1080_1024x576:
                 string info3="Android 16:9 W="+Screen.width+" H="+Screen.height;
-                if (null != lale)
+                if (null != infoLabel)
                 {
-                   lale.text = info3;
+                   infoLabel.text = info3;
                 }
                 fieldOfView=68.8f;
                 zAdd=-84f;
         break;
         case ScreenAspectRatio.AR_3_2_480x320_960x640:
                 string info4="Android 3:2 W="+Screen.width+" H="+Screen.height;
-                if (null != lale)
+                if (null != infoLabel)
                 {
-                   lale.text = info4;
+                   infoLabel.text = info4;
                 }
             break;
         case ScreenAspectRatio.AR_4_3_640x480_1024x768:
                 string info5="Android 4:3 W="+Screen.width+" H="+Screen.height;
-                if (null != lale)
+                if (null != infoLabel)
                 {
-                   lale.text = info5;
+                   infoLabel.text = info5;
                 }
             break;
         case ScreenAspectRatio.AR_5_4_1280x1024:
                 string info6="Android 5:4 W="+Screen.width+" H="+Screen.height;
-                if (null != lale)
+                if (null != infoLabel)
                 {
-                   lale.text = info6;
+                   infoLabel.text = info6;
                 }
             break;
 		case  ScreenAspectRatio.AR_5_3_800x480:
 			string info7="Android 5:3 W="+Screen.width+" H="+Screen.height;
-			if (null != lale)
+			if (null != infoLabel)
 			{
-   			 	lale.text = info7;
+   			 	infoLabel.text = info7;
 			}
 			fieldOfView=68.4f;
 			zAdd=-52f;
@@ -197,26 +197,26 @@ public class GameLevelController : MonoBehaviour
         case ScreenAspectRatio.AR_Unknown:
         default:
             string info8 ="Android Unknown W=" + Screen.width + " H=" + Screen.height;
-                if (null != lale)
+                if (null != infoLabel)
                 {
-                    lale.text = info8;
+                    infoLabel.text = info8;
                 }
                 break;
         }        
         Debug.Log("info:"+zAdd);
-        Camera[] objs = Camera.allCameras;
-        foreach (Camera obj2 in objs)
+        Camera[] cameras = Camera.allCameras;
+        foreach (Camera cam in cameras)
         {
             // The two game cameras are moved along z, and every other camera gets the field of
             // view instead. A camera name is matched exactly.
-            if (obj2.name.Equals("Camera-Game-3D") ||obj2.name.Equals("Camera-Game-Frame"))
+            if (cam.name.Equals("Camera-Game-3D") ||cam.name.Equals("Camera-Game-Frame"))
             {
-                Vector3 vc = obj2.transform.position;
-                obj2.transform.position = new Vector3(vc.x,vc.y,zAdd);
+                Vector3 vc = cam.transform.position;
+                cam.transform.position = new Vector3(vc.x,vc.y,zAdd);
             }
             else
             {
-                obj2.fieldOfView=fieldOfView;
+                cam.fieldOfView=fieldOfView;
             }
         }
 
@@ -229,11 +229,11 @@ public class GameLevelController : MonoBehaviour
     {
         // This runs once a second from Start. Coins reported by the host are added locally, then
         // consumed there, so each batch is credited once.
-        int num = MainMenuController.GetInstance().queryCoint();
+        int num = MainMenuController.GetInstance().queryCoin();
         if (num > 0)
         {
             dbo.AddCoin(num);
-            MainMenuController.GetInstance().consumeCoint(num);
+            MainMenuController.GetInstance().consumeCoin(num);
         }
     }
     bool _isDark;
@@ -274,36 +274,36 @@ public class GameLevelController : MonoBehaviour
         // pauses while it is inactive.
         if (GameObject.Find("DarkLayer-FullScreen1") != null)
         {
-            _colourint3 += 0.015F;
-            if (_colourint3 > 0.75F)
+            _colourtint3 += 0.015F;
+            if (_colourtint3 > 0.75F)
             {
 
-                _colourint3 = 0.75F;
+                _colourtint3 = 0.75F;
             }
-            _filledsprite3.color = new Vector4(0, 0, 0, _colourint3);
+            _filledsprite3.color = new Vector4(0, 0, 0, _colourtint3);
         }
         if (Input.GetKeyDown(KeyCode.Menu))
         {
             if (goBtnMenu != null && LoadingController.gameStatus.playStatus == PlayStatus.Play)
             {
-                SyvolinHelper.CallAnimationOnClickWihtUIButton("Button_ShowMenu");
+                SyvolinHelper.CallAnimationOnClickWithUIButton("Button_ShowMenu");
             }
         }
         else if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (LoadingController.gameStatus.playStatus == PlayStatus.Play)
             {
-                SyvolinHelper.CallAnimationOnClickWihtUIButton("Button_ShowMenu");
+                SyvolinHelper.CallAnimationOnClickWithUIButton("Button_ShowMenu");
             }
         }
         // Game over waits until no buns are still moving, then moves to Failed so this branch runs
         // only once.
-        if (LoadingController.gameStatus.playStatus == PlayStatus.Die && LoadingController.runingBunCount == 0)
+        if (LoadingController.gameStatus.playStatus == PlayStatus.Die && LoadingController.runningBunCount == 0)
         {
             OnGameOver();
             LoadingController.gameStatus.playStatus = PlayStatus.Failed;
         }
-        if (LoadingController.gameStatus.playStatus == PlayStatus.Play && LoadingController.runingBunCount == 0)
+        if (LoadingController.gameStatus.playStatus == PlayStatus.Play && LoadingController.runningBunCount == 0)
         {
             bool isAllDone = true;
             foreach (TargetValue tv in LoadingController.gameTarget.List)
@@ -435,7 +435,7 @@ public class GameLevelController : MonoBehaviour
             StartCoroutine(StarEffect());
             SetEnableFontCamera(true);
             SetEnableMenuButton(true);
-            SyvolinHelper.CallAnimationOnClickWihtUIButton("Button-StageClear_Show");
+            SyvolinHelper.CallAnimationOnClickWithUIButton("Button-StageClear_Show");
         }
         // This increments before onGamePause, so the count already includes this game when the ad
         // check reads it.
@@ -476,24 +476,24 @@ public class GameLevelController : MonoBehaviour
         if (LoadingController.gameStatus.stars == 1)
         {
             yield return new WaitForSeconds(1.55f);
-			isFirstStart=true;
+			isFirstStar=true;
         }
         else if (LoadingController.gameStatus.stars == 2)
         {
 			yield return new WaitForSeconds(1.55f);
-			isFirstStart=true;
+			isFirstStar=true;
 			yield return new WaitForSeconds(0.35f);
-			isSecondStart=true;
+			isSecondStar=true;
 			yield return new WaitForSeconds(0.35f);
         }
         else if (LoadingController.gameStatus.stars == 3)
         {
 			yield return new WaitForSeconds(1.55f);
-			isFirstStart=true;
+			isFirstStar=true;
 			yield return new WaitForSeconds(0.4f);
-			isSecondStart=true;
+			isSecondStar=true;
 			yield return new WaitForSeconds(0.4f);
-			isThriedStart=true;
+			isThirdStar=true;
 			yield return new WaitForSeconds(0.85f);
         }
     }
@@ -617,7 +617,7 @@ public class GameLevelController : MonoBehaviour
             SetEnableFontCamera(true);
 
             SetEnableMenuButton(true);
-            SyvolinHelper.CallAnimationOnClickWihtUIButton("Button-GameOver_Show");
+            SyvolinHelper.CallAnimationOnClickWithUIButton("Button-GameOver_Show");
         }
 
 		LoadingController.currentGameCount++;
@@ -748,8 +748,8 @@ public class GameLevelController : MonoBehaviour
         BunTableController.Instance.StartGameTable();
 
         // Resetting the counters before the scroll-down check matters: Update treats
-        // runingBunCount 0 as settled.
-        LoadingController.runingBunCount = 0;
+        // runningBunCount 0 as settled.
+        LoadingController.runningBunCount = 0;
         LoadingController.curRowIndex = 0;
         gameOver = true;
         isBuyStep = false;
@@ -757,8 +757,8 @@ public class GameLevelController : MonoBehaviour
         // 3 seconds. Status stays Moving meanwhile, so Update does no win or loss checks.
         if (gsItem.rows > Const.SCREEN_ROWS_COUNT)
         {
-            GameObject bunTalbe = GameObject.Find("BunTable");
-            Vector3 prePos = bunTalbe.transform.position;
+            GameObject bunTable = GameObject.Find("BunTable");
+            Vector3 prePos = bunTable.transform.position;
 
             GridCell lc = BunTableController.Instance.GetGridCellByXY(0, 0);
             GridCell lc2 = BunTableController.Instance.GetGridCellByXY(0, 1);
@@ -776,7 +776,7 @@ public class GameLevelController : MonoBehaviour
             // Example: 12 rows with 9 visible on screen gives an index of 12 - 9 - 1 = 2.
             LoadingController.curRowIndex = gsItem.rows - Const.SCREEN_ROWS_COUNT - 1;
 
-            BunTableController.Instance.MoveToPosition(bunTalbe, nowPos, 3.0f);
+            BunTableController.Instance.MoveToPosition(bunTable, nowPos, 3.0f);
         }
 
         SetEnableMenuButton(true);
@@ -807,7 +807,7 @@ public class GameLevelController : MonoBehaviour
         StartCoroutine(StartNextLevelGame());
 		shadeBackGround.enabled = false;
         onGameAgain();
-		BottonShowTeach.isAniminaOver = false;
+		BottonShowTeach.isAnimationOver = false;
 		StartCoroutine(setShadeBackGround());
     }
     public IEnumerator StartNextLevelGame()

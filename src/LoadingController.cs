@@ -12,7 +12,7 @@ public class LoadingController : MonoBehaviour {
 	public static int currentGameCount;
 	public static int currentGameStopCount;
 	public static bool isTargetBarShow;
-	public static int runingBunCount;
+	public static int runningBunCount;
 	public static int curRowIndex;
 	public static float bunHeight;
 	public static string targetSceneName;

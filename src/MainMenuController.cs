@@ -27,11 +27,11 @@ public class MainMenuController {
 	}
 
 	// Coins that the coin wall has earned and that are not consumed yet.
-	public int queryCoint() {
+	public int queryCoin() {
 		return Activity().Call<int>("queryCoint");
 	}
 
-	public void consumeCoint(int num) {
+	public void consumeCoin(int num) {
 		Activity().Call("consumeCoint", num);
 	}
 

@@ -31,7 +31,7 @@ public class SyvolinHelper {
 	}
 
 	// Clicks the named button as a touch would; a hidden button is not found and nothing happens.
-	public static void CallAnimationOnClickWihtUIButton(string buttonName) {
+	public static void CallAnimationOnClickWithUIButton(string buttonName) {
 		GameObject button = GameObject.Find(buttonName);
 		if(null != button) {
 			button.SendMessage("OnClick");

@@ -18,12 +18,12 @@ public class LevelTests : GameTest
 		Assert.Equal(PlayStatus.Moving, LoadingController.gameStatus.playStatus);
 		Assert.Equal(2, PlayerPrefs.GetInt("Current_Top_Level", -1));
 		Assert.Equal(new[] { "logEvent(current_top_level_2)", "logEvent(current_level_2)" }, AndroidJavaObject.calls);
-		Assert.False(BottonShowTeach.isAniminaOver);
+		Assert.False(BottonShowTeach.isAnimationOver);
 
 		Run(3.1f);
 		Assert.Equal(-90f * 3, GameObject.Find("BunTable").transform.position.y);
 		Assert.Equal(PlayStatus.Play, LoadingController.gameStatus.playStatus);
-		Assert.True(BottonShowTeach.isAniminaOver);
+		Assert.True(BottonShowTeach.isAnimationOver);
 	}
 
 	[Theory]
