@@ -26,7 +26,7 @@ public class BubbleAutoDestroyScript : MonoBehaviour {
 		isBubbleUp = true;
 		yield return new WaitForSeconds (0.2f);
 		this.transform.localScale = new Vector3(0.001f,0.001f,0.001f);
-		for(int i = 0; i< this.gameObject.transform.childCount+0; i++) {
+		for(int i = 0; i< this.gameObject.transform.childCount; i++) {
 			this.gameObject.transform.GetChild(i).active = true;
 		}
 	}

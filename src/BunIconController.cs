@@ -106,7 +106,7 @@ public class BunIconController : MonoBehaviour {
 		if(imageType == 0)
 		{
 			// Piece type is turned into a letter: type 0 gives bun-A, type 2 gives bun-C.
-			spriteFace.spriteName = "bun-" + (char)(0x41 + bunType);
+			spriteFace.spriteName = "bun-" + (char)('A' + bunType);
 			
 			switch(t) {
 			case 0: expressionType = 3; break;
@@ -153,7 +153,7 @@ public class BunIconController : MonoBehaviour {
 		if(null == spriteExpr) spriteExpr = this.gameObject.transform.Find("SpriteExp").GetComponent<UISprite>();
 		
 		// Expression 3 gives the sprite name expression-D-0.
-		spriteExpr.spriteName = "expression-" + (char)(0x41 + t) + "-0";
+		spriteExpr.spriteName = "expression-" + (char)('A' + t) + "-0";
 	}
 
 }

@@ -92,13 +92,10 @@ public class GameLevelController : MonoBehaviour
         }
         instance = this;
 
-        // The bound 7 must match the number of entries in gsItems; adding or removing an entry
-        // without changing it either skips sizes or throws IndexOutOfRangeException.
-        for (int i = 0; i < 7; ++i)
+        for (int i = 0; i < gsItems.Length; ++i)
         {
-            // Integer division: gridWidth and bunScale come out whole. With the defaults, 8
-            // columns give (640 - 5*2) / 8 = 78 pixels. bunScale = 78 / 82 truncates to 0 unless
-            // the fields are floats.
+            // Integer division: gridWidth comes out whole. With the defaults, 8 columns give
+            // (640 - 5*2) / 8 = 78 pixels, and bunScale is 78 / 82.
             gsItems[i].gridWidth = (normalScreenWidth - normalBoardWidth * 2) / gsItems[i].columns;
             gsItems[i].bunScale = gsItems[i].gridWidth / normalBunWidth;
         }
@@ -134,19 +131,17 @@ public class GameLevelController : MonoBehaviour
         switch(ratio)
         {
         case ScreenAspectRatio.AR_16_10_1920x1200:
-            string info1="Android 16:10 W="+Screen.width+" H="+Screen.height;
             if (null != infoLabel)
             {
-               infoLabel.text = info1;
+               infoLabel.text = "Android 16:10 W="+Screen.width+" H="+Screen.height;
             }
             fieldOfView=63.25f;
             zAdd=-30.6f;
             break;
         case ScreenAspectRatio.AR_16_9_1024x600:
-                string info2="Android 1024x600 W="+Screen.width+" H="+Screen.height;
                 if (null != infoLabel)
                 {
-                   infoLabel.text = info2;
+                   infoLabel.text = "Android 1024x600 W="+Screen.width+" H="+Screen.height;
                 }
                 fieldOfView=66.5f;
                 zAdd=-62f;
@@ -156,50 +151,44 @@ public class GameLevelController : MonoBehaviour
 			zAdd=-42f;
 		break;
         case ScreenAspectRatio.AR_16_9_854x480_960x540_1280x720_1920x1080_1024x576:
-                string info3="Android 16:9 W="+Screen.width+" H="+Screen.height;
                 if (null != infoLabel)
                 {
-                   infoLabel.text = info3;
+                   infoLabel.text = "Android 16:9 W="+Screen.width+" H="+Screen.height;
                 }
                 fieldOfView=68.8f;
                 zAdd=-84f;
         break;
         case ScreenAspectRatio.AR_3_2_480x320_960x640:
-                string info4="Android 3:2 W="+Screen.width+" H="+Screen.height;
                 if (null != infoLabel)
                 {
-                   infoLabel.text = info4;
+                   infoLabel.text = "Android 3:2 W="+Screen.width+" H="+Screen.height;
                 }
             break;
         case ScreenAspectRatio.AR_4_3_640x480_1024x768:
-                string info5="Android 4:3 W="+Screen.width+" H="+Screen.height;
                 if (null != infoLabel)
                 {
-                   infoLabel.text = info5;
+                   infoLabel.text = "Android 4:3 W="+Screen.width+" H="+Screen.height;
                 }
             break;
         case ScreenAspectRatio.AR_5_4_1280x1024:
-                string info6="Android 5:4 W="+Screen.width+" H="+Screen.height;
                 if (null != infoLabel)
                 {
-                   infoLabel.text = info6;
+                   infoLabel.text = "Android 5:4 W="+Screen.width+" H="+Screen.height;
                 }
             break;
 		case  ScreenAspectRatio.AR_5_3_800x480:
-			string info7="Android 5:3 W="+Screen.width+" H="+Screen.height;
 			if (null != infoLabel)
 			{
-   			 	infoLabel.text = info7;
+   			 	infoLabel.text = "Android 5:3 W="+Screen.width+" H="+Screen.height;
 			}
 			fieldOfView=68.4f;
 			zAdd=-52f;
 			break;	
         case ScreenAspectRatio.AR_Unknown:
         default:
-            string info8 ="Android Unknown W=" + Screen.width + " H=" + Screen.height;
                 if (null != infoLabel)
                 {
-                    infoLabel.text = info8;
+                    infoLabel.text = "Android Unknown W=" + Screen.width + " H=" + Screen.height;
                 }
                 break;
         }        
@@ -238,12 +227,7 @@ public class GameLevelController : MonoBehaviour
     }
     bool _isDark;
     bool isBuyStep;
-	#region for
-
-
 	float shadeAlpha=0f;
-	
-	#endregion
     // Update is called once per frame
     void Update()
     {
@@ -442,11 +426,10 @@ public class GameLevelController : MonoBehaviour
         LoadingController.currentGameCount++;
         onGamePause();
 
-        ulong topScore = 0;
         ulong nowScore = LoadingController.gameStatus.totalScore;
         // Scores are stored as strings in PlayerPrefs because PlayerPrefs holds no 64-bit integer.
         // ulong.Parse throws if the stored text is not a non-negative number.
-        topScore = ulong.Parse(PlayerPrefs.GetString(Const.KEY_TOP_SCORE, "0"));
+        ulong topScore = ulong.Parse(PlayerPrefs.GetString(Const.KEY_TOP_SCORE, "0"));
         if (nowScore > topScore)
         {
             PlayerPrefs.SetString(Const.KEY_TOP_SCORE, "" + nowScore);
@@ -627,9 +610,8 @@ public class GameLevelController : MonoBehaviour
         }
 		onGamePause();
 
-        ulong topScore = 0;
         ulong nowScore = LoadingController.gameStatus.totalScore;
-        topScore = ulong.Parse(PlayerPrefs.GetString(Const.KEY_TOP_SCORE, "0"));
+        ulong topScore = ulong.Parse(PlayerPrefs.GetString(Const.KEY_TOP_SCORE, "0"));
         if (nowScore > topScore)
         {
             PlayerPrefs.SetString(Const.KEY_TOP_SCORE, "" + nowScore);
@@ -859,7 +841,7 @@ public class GameLevelController : MonoBehaviour
     public void ButtonQuitApp()
     {
     }
-    #region  TV--
+    #region Android Activity
 
 
 
